@@ -80,7 +80,7 @@ namespace 控制台应用程序查询本机IP地址
         /// <returns></returns>
         public string getLocalMac()
         {
-            string macAddress = null;
+            string macAddress = String.Empty;
 
             //用WMI查询Win32_NetworkAdapterConfiguration中的信息来取得MAC地址
             ManagementObjectSearcher mos = new ManagementObjectSearcher("SELECT * FROM Win32_NetworkAdapterConfiguration");
@@ -89,8 +89,7 @@ namespace 控制台应用程序查询本机IP地址
             foreach (ManagementObject mo in moc)
             {
                 // Keeps overwriting, so the result is the MAC of the last IP-enabled adapter WMI
-                // returns, not the first. If none is enabled, macAddress stays null and the
-                // ToUpper call below throws.
+                // returns, not the first. If none is enabled, the result is empty, as in GetLocalMac.
                 if (mo["IPEnabled"].ToString() == "True")
                     macAddress = mo["MacAddress"].ToString();
             }

@@ -9,12 +9,15 @@ namespace 控制台应用程序查询本机IP地址
 {
     public class ProgramTests
     {
-        [Fact]
-        public void StartPrintsThisMachinesIpAndMacThenExitsOnAKey()
+        [Theory]
+        [InlineData("script", "")]
+        // In a network namespace of its own no adapter is IP-enabled, so the MAC shown is empty.
+        [InlineData("unshare", "-rn script ")]
+        public void StartPrintsThisMachinesIpAndMacThenExitsOnAKey(string command, string arguments)
         {
             // Run in a pseudo-terminal, as a user does; with no input, script answers ReadKey.
             string dll = Path.Combine(AppContext.BaseDirectory, "Program.dll");
-            ProcessStartInfo start = new ProcessStartInfo("script", "-qec \"dotnet " + dll + "\" /dev/null")
+            ProcessStartInfo start = new ProcessStartInfo(command, arguments + "-qec \"dotnet " + dll + "\" /dev/null")
             {
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true
@@ -28,7 +31,7 @@ namespace 控制台应用程序查询本机IP地址
             Assert.Equal(0, process.ExitCode);
             Assert.Contains("Success", output);
             Assert.Contains("本机IP：" + p.getLocalIP(), output);
-            Assert.Contains("本机MAC： " + p.getLocalMac(), output);
+            Assert.Contains("本机MAC： " + (command == "script" ? p.getLocalMac() : "") + "\r\n", output);
         }
 
         [Fact]
